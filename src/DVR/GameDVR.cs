@@ -66,10 +66,10 @@ namespace DVR
         public static void OnRecordCompletedThunk(int userId, uint returnCode)
         {
             // An exception must not escape into the native caller. With no subscribers,
-            // OnRecordCompleted is null and Invoke throws, which also ends up logged here.
+            // OnRecordCompleted is null and the completion is not delivered.
             try
             {          
-                OnRecordCompleted.Invoke(userId, returnCode);
+                OnRecordCompleted?.Invoke(userId, returnCode);
             }
             catch (Exception e)
             {
